@@ -104,7 +104,7 @@ namespace PellaZo.Valheim.RenderSettings
                 Settings = new Config();
             }
 
-            Harmony.CreateAndPatchAll(Assembly.GetExecutingAssembly());
+            new Harmony("example.mods.valheim.rendersettings").PatchAll(Assembly.GetExecutingAssembly());
             Debug.Log("RenderSettings: Patch Successful.");
         }
 
